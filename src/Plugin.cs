@@ -21,7 +21,7 @@ namespace PeakUnlockedCamera
         // How far the mouse has moved since the menu opened.
         private Vector2 pointer;
 
-        // The modes lie clockwise from the top; the pointer's angle picks the nearest.
+        // The three modes lie clockwise from the top; the pointer's angle picks the nearest.
         private CameraMode HighlightedMode =>
             (CameraMode)(((int)MathF.Round(MathF.Atan2(pointer.x, pointer.y) / MathF.Tau * 3) + 3) % 3);
 
